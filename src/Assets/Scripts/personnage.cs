@@ -334,6 +334,7 @@ public class personnage : UnityEngine.MonoBehaviour
                                                     {
                                                         UnityEngine.Object.Destroy(objetInfos.gameObject);
                                                         Globales.points += 10;
+                                                        afficherPoints();
                                                         this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(sonPoints);
                                                     }
                                                 }
