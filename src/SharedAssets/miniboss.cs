@@ -42,6 +42,7 @@ public class miniboss : MonoBehaviour
 	public virtual void Start()
 	{
 		bossActive = true;
+		GetComponent<AudioSource>().volume = Globales.volumeEffet;
 		if (blob)
 			blobAnim = (Animator)blob.GetComponent(typeof(Animator));
 		if (blob2)

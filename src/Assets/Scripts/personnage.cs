@@ -63,6 +63,7 @@ public class personnage : UnityEngine.MonoBehaviour
         UnityEngine.Debug.Log(("Points totaux = " + Globales.pointsTotaux));
         Globales.roches = 0;
         afficherRoches(Globales.roches);
+        this.GetComponent<UnityEngine.AudioSource>().volume = Globales.volumeEffet;
     }
 
     public virtual void Update()

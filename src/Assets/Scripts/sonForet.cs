@@ -9,6 +9,7 @@ public class sonForet : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
+        this.GetComponent<UnityEngine.AudioSource>().volume = Globales.volumeEffet;
         StartCoroutine(jouerSon());
     }
 

@@ -14,6 +14,7 @@ public class Ennemis : MonoBehaviour {
 
 	void Start () {
 		if (blob) blobAnim = blob.GetComponent (typeof(Animator)) as Animator;
+		GetComponent<AudioSource>().volume = Globales.volumeEffet;
 	}
 	
 	// Update is called once per frame

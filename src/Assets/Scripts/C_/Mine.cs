@@ -11,7 +11,7 @@ public class Mine : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		
+		GetComponent<AudioSource>().volume = Globales.volumeEffet;
 	}
 	
 	// Update is called once per frame

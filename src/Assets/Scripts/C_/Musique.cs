@@ -19,6 +19,7 @@ public class Musique : MonoBehaviour {
 		loop.volume = Globales.volumeMusique;
 		loop2.volume =	Globales.volumeMusique;
 		intro.volume = Globales.volumeMusique;
+		Jackson.volume = Globales.volumeMusique;
 	}
 	
 	// Update is called once per frame
