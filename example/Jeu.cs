@@ -76,7 +76,7 @@ public static class Jeu
 		return piste;
 	}
 
-	static GameObject Explosion(string nom)
+	public static GameObject Explosion(string nom)
 	{
 		var explosion = Objet(nom, "Untagged", 0, false);
 		explosion.AddComponent<ParticleEmitter>();

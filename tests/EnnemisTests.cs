@@ -9,13 +9,6 @@ public class EnnemisTests : Niveau
 		roche.name = "lance";
 	}
 
-	static GameObject Explosion(string nom)
-	{
-		var explosion = Jeu.Objet(nom, "Untagged", 0, false);
-		explosion.AddComponent<ParticleEmitter>();
-		return explosion;
-	}
-
 	[Theory]
 	[InlineData("niveau1", false)]
 	[InlineData("niveau2", true)]
@@ -67,7 +60,7 @@ public class EnnemisTests : Niveau
 		var script = boss.AddComponent<miniboss>();
 		script.monPersonnage = Objet("Gloo");
 		script.balle = Modele("balle", "balle");
-		script.explosion = Explosion("explosion");
+		script.explosion = Jeu.Explosion("explosion");
 		script.objetVie = Jeu.Objet("vieBoss", "vie", 0);
 		(script.blob, script.blob2, script.blob3, script.blob4) = (Anim("feuille_1").gameObject, Anim("feuille_2").gameObject, Anim("feuille_3").gameObject, Anim("feuille_4").gameObject);
 		Jeu.Jouer(235);
