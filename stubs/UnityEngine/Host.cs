@@ -56,8 +56,7 @@ namespace UnityEngine
 				Remove(d.obj);
 			}
 			if (Application.pending == null) return;
-			foreach (var o in objects) o.destroyed = true;
-			objects.Clear();
+			foreach (var o in objects.ToList()) Remove(o);
 			routines.Clear();
 			destroys.Clear();
 			Application.loadedLevelName = Application.pending;
