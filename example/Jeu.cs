@@ -93,6 +93,8 @@ public static class Jeu
 		var modele = new GameObject("glooMarche");
 		modele.transform.parent = gloo.transform;
 		modele.AddComponent<Animator>();
+		// The scene's inspector values, written after the constructor as Unity does.
+		perso.vie = 5;
 		perso.vitesseAvance = 5;
 		perso.gravite = 10;
 		perso.direction = 1;

@@ -55,6 +55,7 @@ public class personnage : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
+        vie = Globales.vie;
         modele = UnityEngine.GameObject.Find("glooMarche");
         anim = ((UnityEngine.Animator)(modele.GetComponent(typeof(UnityEngine.Animator))));
         Globales.points = Globales.pointsTotaux;
