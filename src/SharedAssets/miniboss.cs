@@ -55,9 +55,8 @@ public class miniboss : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		System.Boolean actif = true;
 		System.Single delaiTir = 4.75f;
-		if (bossActive == actif) {
+		if (bossActive) {
 			timer += Time.deltaTime;
 			waitingTime = (System.Int32)delaiTir;
 			if (!(timer <= waitingTime)) {

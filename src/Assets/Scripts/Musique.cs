@@ -25,12 +25,10 @@ public class Musique : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		bool vrai = true;
-
 		//Boucle de la musique
 		if (intro.isPlaying){
 
-			if (intro.time >= introTempsFin && permissionJouer == vrai){
+			if (intro.time >= introTempsFin && permissionJouer){
 			
 				permissionJouer = false;
 				loop.Play ();
@@ -42,7 +40,7 @@ public class Musique : MonoBehaviour {
 
 			if (loop.time >= loopTempsFin-1 && loop.time < loopTempsFin-0.5f && !permissionJouer) permissionJouer = true;
 
-			if (loop.time >= loopTempsFin && permissionJouer == vrai){
+			if (loop.time >= loopTempsFin && permissionJouer){
 				permissionJouer = false;
 				loop2.Play();
 
@@ -54,7 +52,7 @@ public class Musique : MonoBehaviour {
 
 			if (loop2.time >= loopTempsFin-1 && loop2.time < loopTempsFin-0.5f && !permissionJouer) permissionJouer = true;
 				
-			if (loop2.time >= loopTempsFin && permissionJouer == vrai){
+			if (loop2.time >= loopTempsFin && permissionJouer){
 				permissionJouer = false;
 				loop.Play();
 					

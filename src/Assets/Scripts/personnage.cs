@@ -125,9 +125,8 @@ public class personnage : UnityEngine.MonoBehaviour
                 if (!versDroite)
                 {
                     direction = -1;
-                    var rotation = 270;
                     var uneRotation = modele.transform.eulerAngles;
-                    uneRotation.y = rotation;
+                    uneRotation.y = 270;
                     modele.transform.eulerAngles = uneRotation;
                 }
             }
@@ -135,9 +134,8 @@ public class personnage : UnityEngine.MonoBehaviour
             if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.RightArrow) || UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.D))
             {
                 direction = 1;
-                var rotation = 90;
                 var uneRotation = modele.transform.eulerAngles;
-                uneRotation.y = rotation;
+                uneRotation.y = 90;
                 modele.transform.eulerAngles = uneRotation;
             }
 
@@ -145,9 +143,8 @@ public class personnage : UnityEngine.MonoBehaviour
             {
                 UnityEngine.MonoBehaviour.print("right up");
                 direction = -1;
-                var rotation = 270;
                 var uneRotation = modele.transform.eulerAngles;
-                uneRotation.y = rotation;
+                uneRotation.y = 270;
                 modele.transform.eulerAngles = uneRotation;
             }
 
@@ -155,9 +152,8 @@ public class personnage : UnityEngine.MonoBehaviour
             {
                 UnityEngine.MonoBehaviour.print("left up");
                 direction = 1;
-                var rotation = 90;
                 var uneRotation = modele.transform.eulerAngles;
-                uneRotation.y = rotation;
+                uneRotation.y = 90;
                 modele.transform.eulerAngles = uneRotation;
             }
         }
