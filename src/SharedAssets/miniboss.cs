@@ -37,7 +37,7 @@ public class miniboss : MonoBehaviour
 
 	public float timer;
 
-	public System.Int32 waitingTime;
+	public int waitingTime;
 
 	public virtual void Start()
 	{
@@ -55,10 +55,10 @@ public class miniboss : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		System.Single delaiTir = 4.75f;
+		float delaiTir = 4.75f;
 		if (bossActive) {
 			timer += Time.deltaTime;
-			waitingTime = (System.Int32)delaiTir;
+			waitingTime = (int)delaiTir;
 			if (!(timer <= waitingTime)) {
 				Vector3 distancePerso = monPersonnage.transform.position - gameObject.transform.position;
 				Rigidbody balleInstance = (Rigidbody)Instantiate(balle, gameObject.transform.position - new Vector3(0, 0, 0), Quaternion.LookRotation(distancePerso));

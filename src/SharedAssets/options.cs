@@ -20,12 +20,12 @@ public class options : MonoBehaviour
 	{
 	}
 	
-	public virtual void changerVolumeMusique(System.Single volume)
+	public virtual void changerVolumeMusique(float volume)
 	{
 		Globales.volumeMusique = volume;
 	}
 	
-	public virtual void changerVolumeEffet(System.Single volume)
+	public virtual void changerVolumeEffet(float volume)
 	{
 		Globales.volumeEffet = volume;
 	}
